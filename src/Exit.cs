@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Exit : MonoBehaviour {
+    Text text;
+
+    void Start()
+    {
+        text = GetComponent<Text>();
+
+        string lang = LanguageDetect.GetLanguage();
+
+        // Every language except "pl" falls back to English.
+        if (lang == "pl")
+        {
+            text.text = "Wyjście";
+        }
+        else
+        {
+            text.text = "Exit";
+        }
+    }
+}

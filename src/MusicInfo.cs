@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class MusicInfo : MonoBehaviour {
+
+    Text text;
+
+    void Start()
+    {
+        text = GetComponent<Text>();
+
+        string lang = LanguageDetect.GetLanguage();
+
+        // Every language except "pl" falls back to English.
+        if (lang == "pl")
+        {
+            text.text = "Muzyka";
+        }
+        else
+        {
+            text.text = "Music";
+        }
+    }
+}
