@@ -74,7 +74,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+
+        public static void InitState(int seed) => random = new System.Random(seed);
 
         /// <summary>Whole numbers from min up to, not including, max.</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);

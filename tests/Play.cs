@@ -17,6 +17,7 @@ public abstract class Play : IDisposable
         Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         typeof(GameManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Engine.Output = Said.Add;
+        UnityEngine.Random.InitState(1);
         Engine.Reset();
     }
 
@@ -33,6 +34,14 @@ public abstract class Play : IDisposable
         Scene = GameScene.Load(file);
     }
 
+    /// <summary>Starts the game and a round on the saved preferences; gives the ship.</summary>
+    protected Ship StartRound()
+    {
+        Load();
+        Do("click start", "wait 1.1");
+        return All<Ship>().Single();
+    }
+
     /// <summary>Runs the commands and gives what was said and shown meanwhile.</summary>
     protected string Do(params string[] commands)
     {
@@ -45,6 +54,13 @@ public abstract class Play : IDisposable
     protected static T[] All<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectsOfType<T>();
 
     protected static GameObject Put(GameObject prefab, float x, float y) => UnityEngine.Object.Instantiate(prefab, new Vector3(x, y), Quaternion.identity);
+
+    /// <summary>Takes every asteroid out of play, so that no stray one hits the ship.</summary>
+    protected static void ClearAsteroids()
+    {
+        foreach (Asteroid a in All<Asteroid>())
+            UnityEngine.Object.Destroy(a.gameObject);
+    }
 
     public void Dispose() => File.Delete(file);
 }
