@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -24,15 +23,14 @@ namespace UnityEngine
         /// <summary>Clones the original's whole hierarchy into the scene; a component gives the clone's component.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return (T)(object)Engine.Clone(source, original, source.transform.position, source.transform.rotation);
+            Transform source = Source(original).transform;
+            return Instantiate(original, source.position, source.rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return (T)(object)Engine.Clone(source, original, position, rotation);
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)(object)Engine.Clone(Source(original), original, position, rotation);
+
+        static GameObject Source(Object original) => original as GameObject ?? ((Component)original).gameObject;
 
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
 
