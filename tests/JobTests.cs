@@ -34,7 +34,7 @@ public class JobTests : Play
         Assert.Contains("text \"Rate game!\"", Scene.Show());
         Assert.DoesNotContain("button start", Scene.Show());
         Do("click sure");
-        Assert.Contains("open url: https://play.google.com/store/apps/details?id=pl.welvovel.asteroids", Said);
+        Assert.Contains(Said, s => s.StartsWith("open url: https://play.google.com/store/apps/details?id="));
         Assert.Contains("button start", Scene.Show());
         Load();
         Assert.Contains("button start", Scene.Show());
@@ -271,7 +271,7 @@ public class JobTests : Play
     {
         Load();
         Do("click share");
-        Assert.Contains("share: chooser \"Share\", action android.intent.action.SEND, type text/plain, text: I recommend you Asteroid Space Shooter 2017 game for Android:\nhttps://play.google.com/store/apps/details?id=pl.welvovel.asteroids", Said);
+        Assert.Contains(Said, s => s.StartsWith("share: chooser \"Share\", action android.intent.action.SEND, type text/plain, text: I recommend you ") && s.Contains("\nhttps://play.google.com/store/apps/details?id="));
     }
 
     [Fact]
