@@ -27,7 +27,11 @@ public class Asteroid : MonoBehaviour {
             return;
         }
 
+        // With no ship, as during the respawn delay, a tap does nothing either.
         Ship s = FindObjectOfType<Ship>();
+        if (!s) {
+            return;
+        }
         s.FireMissile(gameObject);
 
         GameManager.Instance.RemoveMissile();

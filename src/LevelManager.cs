@@ -72,6 +72,8 @@ public class LevelManager : MonoBehaviour
 
     private string lang;
     private Admob admob;
+    private Coroutine bigAsteroidSpawning;
+    private Coroutine shipRecreating;
 
     private void Awake()
     {
@@ -119,9 +121,12 @@ public class LevelManager : MonoBehaviour
         shopButton.gameObject.SetActive(true);
         closeShopButton.gameObject.SetActive(false);
         pausedHUD.gameObject.SetActive(false);
-        // Each call starts another loop; the loop never ends, so repeated visits to this screen
-        // stack spawn checks that each add one big asteroid every two seconds.
-        StartCoroutine(CheckBigAsteroidCount());
+        // The loop never ends, so the one already running is stopped before another starts.
+        if (bigAsteroidSpawning != null)
+        {
+            StopCoroutine(bigAsteroidSpawning);
+        }
+        bigAsteroidSpawning = StartCoroutine(CheckBigAsteroidCount());
     }
 
     public void ShowGameOverScreen()
@@ -161,8 +166,12 @@ public class LevelManager : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         gamePlayHUD.gameObject.SetActive(true);
         GameManager.Instance.StartGame();
-        // Another never-ending spawn loop joins the one started by ShowStartScreen.
-        StartCoroutine(CheckBigAsteroidCount());
+        // The spawn loop started by ShowStartScreen gives way to a new one.
+        if (bigAsteroidSpawning != null)
+        {
+            StopCoroutine(bigAsteroidSpawning);
+        }
+        bigAsteroidSpawning = StartCoroutine(CheckBigAsteroidCount());
         CreateShip();
     }
 
@@ -173,7 +182,7 @@ public class LevelManager : MonoBehaviour
         IsMovingForward = false;
         IsTurningRight = IsTurningLeft = false;
         CanFire = false;
-        StartCoroutine(RecreateShipIE());
+        shipRecreating = StartCoroutine(RecreateShipIE());
     }
 
     private IEnumerator RecreateShipIE()
@@ -312,9 +321,12 @@ public class LevelManager : MonoBehaviour
         // balance check here, so any affordability check must happen before this is called.
         PlayerPrefsManager.RemoveCoins(GameManager.Instance.GetEngineCost(PlayerPrefsManager.GetEngineLevel()));
         PlayerPrefsManager.UpgradeEngine();
-        // Requires a ship in the scene; with none, s is null and the call throws.
+        // With no ship in the scene, the next ship reads the new level in its Start.
         Ship s = FindObjectOfType<Ship>();
-        s.UpdateEnginePowerAfterUpgrade();
+        if (s)
+        {
+            s.UpdateEnginePowerAfterUpgrade();
+        }
     }
 
     public void UpgradeShield()
@@ -324,7 +336,10 @@ public class LevelManager : MonoBehaviour
         Ship s = FindObjectOfType<Ship>();
         // The shield upgrade also calls the engine refresh and resets shield power so the new
         // level applies at once.
-        s.UpdateEnginePowerAfterUpgrade();
+        if (s)
+        {
+            s.UpdateEnginePowerAfterUpgrade();
+        }
         GameManager.Instance.SetShieldPower();
     }
 
@@ -478,9 +493,16 @@ public class LevelManager : MonoBehaviour
         Time.timeScale = 1f;
         DestroyAllAsteroids();
         DestroyAllRewards();
-        // Throws if no ship exists, e.g. exiting during the respawn delay.
+        // During the respawn delay no ship exists, and the pending respawn is stopped.
         Ship s = FindObjectOfType<Ship>();
-        Destroy(s.gameObject);
+        if (s)
+        {
+            Destroy(s.gameObject);
+        }
+        if (shipRecreating != null)
+        {
+            StopCoroutine(shipRecreating);
+        }
         pausedButton.gameObject.SetActive(true);
         pausedHUD.gameObject.SetActive(false);
         gamePlayHUD.gameObject.SetActive(false);

@@ -221,6 +221,11 @@ public class Ship : MonoBehaviour {
 
         for (int i = 0; i < asteroidsToDestoy.Length; i++)
         {           
+            // An asteroid destroyed since the targets were collected gets no missile.
+            if (!asteroidsToDestoy[i])
+            {
+                continue;
+            }
             GameObject instMissile = Instantiate(missile, gun0.transform.position, transform.rotation);
             instMissile.gameObject.GetComponent<Missile>().targetAsteroid = asteroidsToDestoy[i].gameObject;
             yield return new WaitForSeconds(0.1f);

@@ -117,8 +117,15 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
         internal bool awoken, started;
+
+        /// <summary>As in the engine, a destroyed component no longer reaches its object.</summary>
+        public GameObject gameObject
+        {
+            get => destroyed ? throw new MissingReferenceException("The " + GetType().Name + " has been destroyed, yet it is still used.") : owner;
+            internal set => owner = value;
+        }
 
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
@@ -144,6 +151,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
     }
 
     /// <summary>Position, z angle and parent; children follow their parent.</summary>
@@ -195,6 +203,11 @@ namespace UnityEngine
             float cos = (float)Math.Cos(r), sin = (float)Math.Sin(r);
             return new Vector3(v.x * cos - v.y * sin, v.x * sin + v.y * cos, v.z);
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -160,6 +160,12 @@ public class JobTests : Play
         Assert.Equal(2, All<Missile>().Length);
         Do("wait 3");
         Assert.All(targets, t => Assert.False(t));
+
+        targets = new[] { Put(Scene.BigAsteroid, 3f, 2f), Put(Scene.BigAsteroid, -3f, -2f), Put(Scene.BigAsteroid, 3f, -2f) };
+        Do("wait 0.02", "click missile");
+        UnityEngine.Object.Destroy(targets[1]);
+        Assert.DoesNotContain("exception", Do("wait 0.2"));
+        Assert.Contains(All<Missile>(), m => m.targetAsteroid == targets[2]);
     }
 
     [Fact]
@@ -194,6 +200,9 @@ public class JobTests : Play
         Assert.Contains("text \"GAME OVER\"", Scene.Show());
         Assert.Contains("ad: interstitial ca-app-pub-3940256099942544/1033173712 shown", Do("wait 3"));
         Assert.Contains("text \"Highscore: 90\"", Scene.Show());
+        ClearAsteroids();
+        Do("wait 1.9");
+        Assert.True(All<BigAsteroid>().Length <= 1, "one big asteroid at most every 2 s");
     }
 
     [Fact]
@@ -215,6 +224,11 @@ public class JobTests : Play
         Assert.Contains("button shield \"BUY\" (disabled)", Scene.Show());
         Do("click closeshop");
         Assert.Equal(1f, Time.timeScale);
+
+        PlayerPrefsManager.AddCoins(80);
+        Assert.DoesNotContain("exception", Do("click pause", "click menu", "click shop", "click engine", "click shield"));
+        Assert.Equal(new[] { 20, 2, 2 }, new[] { PlayerPrefsManager.GetCoins(), PlayerPrefsManager.GetEngineLevel(), PlayerPrefsManager.GetShieldLevel() });
+        Assert.Equal(14f, GameManager.Instance.ShieldPower);
     }
 
     [Fact]
@@ -232,6 +246,19 @@ public class JobTests : Play
         Do("click pause", "click menu");
         Assert.Contains("button start", Scene.Show());
         Assert.Empty(All<Asteroid>());
+        Assert.Empty(All<Ship>());
+
+        Do("click start", "wait 3.2");
+        ClearAsteroids();
+        GameManager.Instance.ShieldPower = 1f;
+        GameManager.Instance.AddMissile();
+        Put(Scene.BigAsteroid, 0f, 0f);
+        Do("wait 0.04");
+        Assert.Empty(All<Ship>());
+        Assert.DoesNotContain("exception", Do("tap 0 0", "click pause", "click menu"));
+        Assert.Equal(1, GameManager.Instance.Missiles);
+        Assert.Contains("button start", Scene.Show());
+        Do("wait 2.1");
         Assert.Empty(All<Ship>());
     }
 
