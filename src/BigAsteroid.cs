@@ -36,7 +36,7 @@ public class BigAsteroid : MonoBehaviour {
         if (destroySound != null && PlayerPrefsManager.GetSoundState() >0)
         AudioSource.PlayClipAtPoint(destroySound, transform.position);
 
-        GameObject explosion = Instantiate(destroyEffect, transform.position, transform.rotation) as GameObject;
+        GameObject explosion = Instantiate(destroyEffect, transform.position, transform.rotation);
         // Spawn children before this object is destroyed, while its position is still valid.
         levelManager.SpawnMiddleAsteroids(transform.position);
         // The explosion is removed after 1.5 seconds whether or not its effect has finished.
@@ -58,7 +58,7 @@ public class BigAsteroid : MonoBehaviour {
         if (destroySound != null && PlayerPrefsManager.GetSoundState() > 0)
         AudioSource.PlayClipAtPoint(destroySound, transform.position);
 
-        GameObject explosion = Instantiate(destroyEffect, transform.position, transform.rotation) as GameObject;
+        GameObject explosion = Instantiate(destroyEffect, transform.position, transform.rotation);
         levelManager.SpawnMiddleAsteroids(transform.position);
         Destroy(explosion, 1.5f);
         levelManager.Reward(transform);

@@ -79,23 +79,22 @@ public class GameManager
     /// </summary>
     public int GetBigAsteroidCount()
     {
-        int asteroidCount = 0;
         int totalLevel = PlayerPrefsManager.GetEngineLevel() + PlayerPrefsManager.GetFirePowerLevel() + PlayerPrefsManager.GetFirerateLevel() + PlayerPrefsManager.GetShieldLevel();
         if(totalLevel >= 12)
         {
-            return asteroidCount = 5;
+            return 5;
         }
         else if (totalLevel >= 8)
         {
-            return asteroidCount = 4;
+            return 4;
         }
         else if (totalLevel >= 4)
         {
-            return asteroidCount = 3;
+            return 3;
         }
         else
         {
-            return asteroidCount = 2;
+            return 2;
         }
     }
 

@@ -14,9 +14,7 @@ public class LanguageDetect {
 
             AndroidJavaObject locale = java_util_Locale.CallStatic<AndroidJavaObject>("getDefault");
 
-            string currentLocale = locale.Call<string>("getLanguage");           
-            
-            return currentLocale;
+            return locale.Call<string>("getLanguage");
         }
         catch (System.Exception)
         {

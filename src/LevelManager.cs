@@ -196,7 +196,7 @@ public class LevelManager : MonoBehaviour
 
     private void CreateShip()
     {
-        GameObject go = Instantiate(ship, new Vector2(0f, 0f), Quaternion.identity);                
+        Instantiate(ship, Vector2.zero, Quaternion.identity);                
     }
 
     private IEnumerator CheckBigAsteroidCount()
@@ -217,11 +217,10 @@ public class LevelManager : MonoBehaviour
     private void SpawnBigAsteroid()
     {
         Vector3 pos;
-        int rand = 0;
         // Random.Range(0, 2) with ints returns 0 or 1: 0 spawns just above the top edge, 1 just
         // right of the right edge, pushed out by the collider radius so the asteroid starts
         // off-screen.
-        rand = UnityEngine.Random.Range(0, 2);
+        int rand = UnityEngine.Random.Range(0, 2);
         if (rand == 0)
         {
             pos = new Vector3(Random.Range(cameraBounds.bottomLeft.x, cameraBounds.topRight.x), cameraBounds.topRight.y + bigAsteroid.GetComponent<CircleCollider2D>().radius, 0f);        
@@ -253,7 +252,7 @@ public class LevelManager : MonoBehaviour
 
         // The prefab's forward is its local up, so -90 turns the atan2 angle (measured from +x)
         // into that frame; e.g. a target straight left gives 180, rotated to 90.
-        GameObject asteroid = Instantiate(bigAsteroids[UnityEngine.Random.Range(0, bigAsteroids.Length)], pos, Quaternion.Euler(0.0f, 0.0f, rot_z + -90f));
+        Instantiate(bigAsteroids[UnityEngine.Random.Range(0, bigAsteroids.Length)], pos, Quaternion.Euler(0.0f, 0.0f, rot_z - 90f));
     }
 
     public void SpawnMiddleAsteroids(Vector2 position)
@@ -262,16 +261,16 @@ public class LevelManager : MonoBehaviour
         // 0..359.
         float velY = UnityEngine.Random.Range(0, 360);
         float velZ = velY - 180f;
-        GameObject create = Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
-        GameObject create2 = Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
+        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
+        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
     }
 
     public void SpawnSmallAsteroids(Vector2 position)
     {
         float velY = UnityEngine.Random.Range(0, 360);
         float velZ = velY - 180f;
-        GameObject create = Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
-        GameObject create2 = Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
+        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
+        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
     }
 
     public void Reward(Transform transform)

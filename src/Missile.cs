@@ -43,7 +43,7 @@ public class Missile : MonoBehaviour
 		{
 			rb.angularVelocity = 0;
 		}	
-		rb.velocity = (Vector2)(transform.up * speed);
+		rb.velocity = transform.up * speed;
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {

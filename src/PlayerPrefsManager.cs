@@ -168,8 +168,7 @@ public class PlayerPrefsManager : MonoBehaviour
 
     public static float GetMusicState()
     {
-        float state = PlayerPrefs.GetFloat(MUSIC_KEY);
-        return state;
+        return PlayerPrefs.GetFloat(MUSIC_KEY);
     }
 
     public static void SetSoundState(int state)
@@ -179,8 +178,7 @@ public class PlayerPrefsManager : MonoBehaviour
 
     public static int GetSoundState()
     {
-        int state = PlayerPrefs.GetInt(SOUND_KEY);
-        return state;
+        return PlayerPrefs.GetInt(SOUND_KEY);
     }
 
     public static void SetHighscore(int score)
@@ -190,7 +188,6 @@ public class PlayerPrefsManager : MonoBehaviour
 
     public static int GetHighscore()
     {
-        int score = PlayerPrefs.GetInt(HIGHSCORE_KEY);
-        return score;
+        return PlayerPrefs.GetInt(HIGHSCORE_KEY);
     }
 }

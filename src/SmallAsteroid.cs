@@ -51,7 +51,7 @@ public class SmallAsteroid : MonoBehaviour {
 
         GameManager.Instance.AddPoints(scoreValue);
 
-        FloatingTextController.CreateFloatingText((scoreValue).ToString(), gameObject.transform);
+        FloatingTextController.CreateFloatingText(scoreValue.ToString(), gameObject.transform);
 
         Destroy(ga);
         Destroy(gameObject);
@@ -75,7 +75,7 @@ public class SmallAsteroid : MonoBehaviour {
 
         GameManager.Instance.AddPoints(scoreValue);
 
-        FloatingTextController.CreateFloatingText((scoreValue).ToString(), gameObject.transform);
+        FloatingTextController.CreateFloatingText(scoreValue.ToString(), gameObject.transform);
 
         Destroy(gameObject);
     }
