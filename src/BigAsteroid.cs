@@ -31,7 +31,7 @@ public class BigAsteroid : MonoBehaviour {
     /// <summary>
     /// Destroys the bullet passed in as well, so one bullet cannot hit twice.
     /// </summary>
-    public void DestroyAsteroid(GameObject ga)
+    public void DestroyAsteroid(GameObject hitBy)
     {
         if (destroySound != null && PlayerPrefsManager.GetSoundState() >0)
         AudioSource.PlayClipAtPoint(destroySound, transform.position);
@@ -46,7 +46,7 @@ public class BigAsteroid : MonoBehaviour {
         // Text is placed from this transform's position, so it must be created before Destroy
         // takes effect at frame end.
         FloatingTextController.CreateFloatingText(scoreValue.ToString(), gameObject.transform);
-        Destroy(ga);
+        Destroy(hitBy);
         Destroy(gameObject);
     }
 

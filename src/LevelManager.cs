@@ -203,10 +203,10 @@ public class LevelManager : MonoBehaviour
     {
         while (true)
         {
-            BigAsteroid[] bigAsteroidsCount = FindObjectsOfType<BigAsteroid>();
+            BigAsteroid[] bigAsteroidsInScene = FindObjectsOfType<BigAsteroid>();
             // The target count comes from GameManager; when the scene has fewer big asteroids, one
             // is added per two-second tick, so a shortfall of three takes three ticks to fill.
-            if (bigAsteroidsCount.Length < GameManager.Instance.GetBigAsteroidCount())
+            if (bigAsteroidsInScene.Length < GameManager.Instance.GetBigAsteroidCount())
             {                
                 SpawnBigAsteroid();
             }         
@@ -259,25 +259,25 @@ public class LevelManager : MonoBehaviour
     {
         // Two pieces are spawned facing exactly opposite ways; the int range gives whole degrees
         // 0..359.
-        float velY = UnityEngine.Random.Range(0, 360);
-        float velZ = velY - 180f;
-        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
-        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
+        float angle = UnityEngine.Random.Range(0, 360);
+        float oppositeAngle = angle - 180f;
+        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, angle));
+        Instantiate(middleAsteroid, position, Quaternion.Euler(0.0f, 0.0f, oppositeAngle));
     }
 
     public void SpawnSmallAsteroids(Vector2 position)
     {
-        float velY = UnityEngine.Random.Range(0, 360);
-        float velZ = velY - 180f;
-        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velY));
-        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, velZ));
+        float angle = UnityEngine.Random.Range(0, 360);
+        float oppositeAngle = angle - 180f;
+        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, angle));
+        Instantiate(smallAsteroid, position, Quaternion.Euler(0.0f, 0.0f, oppositeAngle));
     }
 
     public void Reward(Transform transform)
     {
-        RewardCount[] rewardCountCount = FindObjectsOfType<RewardCount>();
+        RewardCount[] rewards = FindObjectsOfType<RewardCount>();
         // No reward drops while the number of live RewardCount objects is at the limit.
-        if (rewardCountCount.Length >= rewardCountLimit)
+        if (rewards.Length >= rewardCountLimit)
         {
             return;
         }        
@@ -519,8 +519,8 @@ public class LevelManager : MonoBehaviour
 
     private void DestroyAllRewards()
     {
-        RewardCount[] rewardCount = FindObjectsOfType<RewardCount>();
-        foreach (var item in rewardCount)
+        RewardCount[] rewards = FindObjectsOfType<RewardCount>();
+        foreach (var item in rewards)
         {
             Destroy(item.gameObject);
         }

@@ -31,7 +31,7 @@ public class MiddleAsteroid : MonoBehaviour
         }        
     }
 
-    public void DestroyAsteroid(GameObject ga)
+    public void DestroyAsteroid(GameObject hitBy)
     {
         if (destroySound != null && PlayerPrefsManager.GetSoundState() > 0)
         {
@@ -44,7 +44,7 @@ public class MiddleAsteroid : MonoBehaviour
         GameManager.Instance.AddPoints(scoreValue);
         FloatingTextController.CreateFloatingText(scoreValue.ToString(), gameObject.transform);
         // The bullet is destroyed with the asteroid; the missile path leaves the explosion alive.
-        Destroy(ga);
+        Destroy(hitBy);
         Destroy(gameObject);
     }
 

@@ -27,10 +27,10 @@ public class Missile : MonoBehaviour
 			Destroy(gameObject);
 			return;
 		}
-		Vector2 targetObj = (Vector2)transform.position - (Vector2)targetAsteroid.transform.position;
-		targetObj.Normalize();
+		Vector2 fromTarget = (Vector2)transform.position - (Vector2)targetAsteroid.transform.position;
+		fromTarget.Normalize();
 		// The z sign of this cross product sets the spin direction; zero stops rotation.
-		float cross = Vector3.Cross(targetObj, transform.up).z;
+		float cross = Vector3.Cross(fromTarget, transform.up).z;
 		if(cross > 0)
 		{
 			rb.angularVelocity = rotatinSpeed;

@@ -235,10 +235,10 @@ public class Ship : MonoBehaviour {
     /// <summary>
     /// Fires a single missile at the given target from gun0.
     /// </summary>
-    public void FireMissile(GameObject ga)
+    public void FireMissile(GameObject target)
     {
         GameObject instMissile = Instantiate(missile, gun0.transform.position, transform.rotation);
-        instMissile.gameObject.GetComponent<Missile>().targetAsteroid = ga.gameObject;
+        instMissile.gameObject.GetComponent<Missile>().targetAsteroid = target.gameObject;
     }
 
     void OnTriggerEnter2D(Collider2D other)
@@ -289,15 +289,15 @@ public class Ship : MonoBehaviour {
         }
 
 
-        GameObject affect = Instantiate(destroyEffect, transform.position, transform.rotation);
-        Destroy(affect, 1.5f);
+        GameObject effect = Instantiate(destroyEffect, transform.position, transform.rotation);
+        Destroy(effect, 1.5f);
 
         // The ship goes last. The sound plays on PlayClipAtPoint's own temporary object, so it is
         // not cut off.
         Destroy(gameObject);
     }
 
-    IEnumerator ActivateShield(GameObject ga)
+    IEnumerator ActivateShield(GameObject asteroid)
     {
         shield.gameObject.SetActive(true);
         // With the collider off, no further hits register while the shield is up.
@@ -305,19 +305,19 @@ public class Ship : MonoBehaviour {
 
         // Whichever size component the asteroid has handles its destruction. Passing the asteroid
         // itself means no other object is destroyed with it.
-        BigAsteroid ba = ga.GetComponent<BigAsteroid>();
+        BigAsteroid ba = asteroid.GetComponent<BigAsteroid>();
         if (ba)
         {
             ba.DestroyAsteroid(ba.gameObject);
         }
 
-        MiddleAsteroid ma = ga.GetComponent<MiddleAsteroid>();
+        MiddleAsteroid ma = asteroid.GetComponent<MiddleAsteroid>();
         if (ma)
         {
             ma.DestroyAsteroid(ma.gameObject);
         }
 
-        SmallAsteroid sa = ga.GetComponent<SmallAsteroid>();
+        SmallAsteroid sa = asteroid.GetComponent<SmallAsteroid>();
         if (sa)
         {
             sa.DestroyAsteroid(sa.gameObject);

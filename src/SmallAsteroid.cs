@@ -32,10 +32,10 @@ public class SmallAsteroid : MonoBehaviour {
     }
 
     /// <summary>
-    /// ga is the object that hit the asteroid. The shield passes the asteroid itself, so only it is
+    /// hitBy is the object that hit the asteroid. The shield passes the asteroid itself, so only it is
     /// destroyed.
     /// </summary>
-    public void DestroyAsteroid(GameObject ga)
+    public void DestroyAsteroid(GameObject hitBy)
     {
         if (destroySound != null && PlayerPrefsManager.GetSoundState() > 0)
         {
@@ -43,9 +43,9 @@ public class SmallAsteroid : MonoBehaviour {
         }
 
         
-        GameObject affect = Instantiate(destroyEffect, transform.position, transform.rotation);
+        GameObject effect = Instantiate(destroyEffect, transform.position, transform.rotation);
         // The effect removes itself after 1.5 s.
-        Destroy(affect, 1.5f);
+        Destroy(effect, 1.5f);
 
         levelManager.Reward(transform);
 
@@ -53,7 +53,7 @@ public class SmallAsteroid : MonoBehaviour {
 
         FloatingTextController.CreateFloatingText(scoreValue.ToString(), gameObject.transform);
 
-        Destroy(ga);
+        Destroy(hitBy);
         Destroy(gameObject);
     }
 
@@ -65,8 +65,8 @@ public class SmallAsteroid : MonoBehaviour {
         }
 
         
-        GameObject affect = Instantiate(destroyEffect, transform.position, transform.rotation);
-        Destroy(affect, 1.5f);
+        GameObject effect = Instantiate(destroyEffect, transform.position, transform.rotation);
+        Destroy(effect, 1.5f);
 
         levelManager.Reward(transform);
 
