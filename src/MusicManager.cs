@@ -17,11 +17,11 @@ public class MusicManager : MonoBehaviour
 
     private void Awake()
     {
-        MakeSingelton();
+        MakeSingleton();
         audioSource = GetComponent<AudioSource>();
     }
 
-    private void MakeSingelton()
+    private void MakeSingleton()
     {
         if (instance != null)
         {

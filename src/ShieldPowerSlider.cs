@@ -5,11 +5,11 @@ public class ShieldPowerSlider : MonoBehaviour {
     
     Slider slider;
 
-    Text shielValueText;
+    Text shieldValueText;
 
     void Awake () {
         slider = GetComponent<Slider>();
-        shielValueText = GetComponentInChildren<Text>();
+        shieldValueText = GetComponentInChildren<Text>();
 	}
 
     void Start()
@@ -23,6 +23,6 @@ public class ShieldPowerSlider : MonoBehaviour {
 	void Update () {
         slider.value = GameManager.Instance.ShieldPower;
         // Refreshed every frame, so the number follows shield changes immediately.
-        shielValueText.text = GameManager.Instance.ShieldPower.ToString();
+        shieldValueText.text = GameManager.Instance.ShieldPower.ToString();
 	}
 }

@@ -217,17 +217,17 @@ public class Ship : MonoBehaviour {
     /// </summary>
     IEnumerator LaunchMisslesIE()
     {       
-        Asteroid[] asteroidsToDestoy = FindObjectsOfType<Asteroid>();
+        Asteroid[] asteroidsToDestroy = FindObjectsOfType<Asteroid>();
 
-        for (int i = 0; i < asteroidsToDestoy.Length; i++)
+        for (int i = 0; i < asteroidsToDestroy.Length; i++)
         {           
             // An asteroid destroyed since the targets were collected gets no missile.
-            if (!asteroidsToDestoy[i])
+            if (!asteroidsToDestroy[i])
             {
                 continue;
             }
             GameObject instMissile = Instantiate(missile, gun0.transform.position, transform.rotation);
-            instMissile.gameObject.GetComponent<Missile>().targetAsteroid = asteroidsToDestoy[i].gameObject;
+            instMissile.gameObject.GetComponent<Missile>().targetAsteroid = asteroidsToDestroy[i].gameObject;
             yield return new WaitForSeconds(0.1f);
         }
     }
