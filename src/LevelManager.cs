@@ -121,12 +121,7 @@ public class LevelManager : MonoBehaviour
         shopButton.gameObject.SetActive(true);
         closeShopButton.gameObject.SetActive(false);
         pausedHUD.gameObject.SetActive(false);
-        // The loop never ends, so the one already running is stopped before another starts.
-        if (bigAsteroidSpawning != null)
-        {
-            StopCoroutine(bigAsteroidSpawning);
-        }
-        bigAsteroidSpawning = StartCoroutine(CheckBigAsteroidCount());
+        RestartBigAsteroidSpawning();
     }
 
     public void ShowGameOverScreen()
@@ -166,12 +161,7 @@ public class LevelManager : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         gamePlayHUD.gameObject.SetActive(true);
         GameManager.Instance.StartGame();
-        // The spawn loop started by ShowStartScreen gives way to a new one.
-        if (bigAsteroidSpawning != null)
-        {
-            StopCoroutine(bigAsteroidSpawning);
-        }
-        bigAsteroidSpawning = StartCoroutine(CheckBigAsteroidCount());
+        RestartBigAsteroidSpawning();
         CreateShip();
     }
 
@@ -197,6 +187,16 @@ public class LevelManager : MonoBehaviour
     private void CreateShip()
     {
         Instantiate(ship, Vector2.zero, Quaternion.identity);                
+    }
+
+    private void RestartBigAsteroidSpawning()
+    {
+        // The loop never ends, so the one already running is stopped before another starts.
+        if (bigAsteroidSpawning != null)
+        {
+            StopCoroutine(bigAsteroidSpawning);
+        }
+        bigAsteroidSpawning = StartCoroutine(CheckBigAsteroidCount());
     }
 
     private IEnumerator CheckBigAsteroidCount()
